@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 
-using Renbevia.DotNetDSI.LogLayer;
 using Renbevia.DotNetDSI.Properties;
 
 namespace Renbevia.DotNetDSI

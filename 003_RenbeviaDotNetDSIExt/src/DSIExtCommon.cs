@@ -3,8 +3,7 @@ using System.Linq;
 using System.ComponentModel;
 
 using Renbevia.DotNetDSI;
-using Renbevia.DotNetDSI.Generics;
-using Renbevia.DotNetDSI.IndexInterface;
+using Renbevia.DotNetDSI.Generic;
 
 using Renbevia.DotNetDSIExt.Properties;
 

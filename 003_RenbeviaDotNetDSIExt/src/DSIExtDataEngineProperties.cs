@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Renbevia.DotNetDSI;
-using Renbevia.DotNetDSI.Generics;
+using Renbevia.DotNetDSI.Generic;
 
 namespace Renbevia.DotNetDSIExt {
 	/// <summary>

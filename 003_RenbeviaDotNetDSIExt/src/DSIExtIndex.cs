@@ -1,6 +1,4 @@
 using System;
-using Renbevia.DotNetDSI.Diagnostics;
-using Renbevia.DotNetDSI.DataEngineInterface;
 
 namespace Renbevia.DotNetDSIExt {
 	/// <summary>

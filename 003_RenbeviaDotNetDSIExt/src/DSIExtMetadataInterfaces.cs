@@ -1,7 +1,5 @@
 using System.ComponentModel.Design;
-using Renbevia.DotNetDSI.DataSource;
 using System.Runtime.CompilerServices;
-using Renbevia.DotNetDSI.Diagnostics;
 namespace Renbevia.DotNetDSIExt {
 	/// <summary>
 	/// Enumeration of index types.

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Renbevia.DotNetDSI.Generics;
-using Renbevia.DotNetDSI.DataEngineInterface;
-using Renbevia.DotNetDSI.Diagnostics;
+using Renbevia.DotNetDSI.Generic;
 
 namespace Renbevia.DotNetDSIExt {
 	/// <summary>

@@ -129,7 +129,7 @@ namespace Synolor.Universe
                 {
                     case "datetime":
                         universeTable.AddColumnDatatype(columnName, default(DateTime));
-                        currentColumn = new DSIColumn(TypeMetadataFactory.CreateTypeMetadata(SqlType.TypeTimestamp, true), columnName.ToUpper(), universeTable.TableName, null, "SYNOLOR");
+                        currentColumn = new DSIColumn(TypeMetadataFactory.CreateTypeMetadata(SqlType.Type_Timestamp, true), columnName.ToUpper(), universeTable.TableName, null, "SYNOLOR");
                         // Set the nullability of the column.
                         currentColumn.IsNullable = Nullability.Nullable;
 

@@ -43,67 +43,67 @@ namespace Synolor.Universe
         {
             switch (columnTag)
             {
-                case MetadataSourceColumnTag.Unnamed_16_TYPE_NAME:
+                case MetadataSourceColumnTag.DATA_TYPE_NAME:
                     out_data = m_DataTypes[m_Current].TypeName;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_15_DATA_TYPE:
+                case MetadataSourceColumnTag.DATA_TYPE:
                     out_data = (short)(int)m_DataTypes[m_Current].DataType;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_17_COLUMN_SIZE:
+                case MetadataSourceColumnTag.COLUMN_SIZE:
                     out_data = m_DataTypes[m_Current].ColumnSize;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_53_LITERAL_PREFIX:
+                case MetadataSourceColumnTag.LITERAL_PREFIX:
                     out_data = m_DataTypes[m_Current].LiteralPrefix;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_54_LITERAL_SUFFIX:
+                case MetadataSourceColumnTag.LITERAL_SUFFIX:
                     out_data = m_DataTypes[m_Current].LiteralSuffix;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_55_CREATE_PARAMS:
+                case MetadataSourceColumnTag.CREATE_PARAM:
                     out_data = m_DataTypes[m_Current].CreateParams;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_21_NULLABLE:
+                case MetadataSourceColumnTag.NULLABLE:
                     out_data = (short)(int)m_DataTypes[m_Current].Nullable;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_56_CASE_SENSITIVE:
+                case MetadataSourceColumnTag.CASE_SENSITIVE:
                     out_data = (short)(m_DataTypes[m_Current].CaseSensitive ? 1 : 0);
                     return false;
-                case MetadataSourceColumnTag.Unnamed_57_SEARCHABLE:
+                case MetadataSourceColumnTag.SEARCHABLE:
                     out_data = (short)(int)m_DataTypes[m_Current].Searchable;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_58_UNSIGNED_ATTRIBUTE:
+                case MetadataSourceColumnTag.UNSIGNED_ATTRIBUTE:
                     out_data = (short)(m_DataTypes[m_Current].UnsignedAttr ? 1 : 0);
                     return false;
-                case MetadataSourceColumnTag.Unnamed_59_FIXED_PREC_SCALE:
+                case MetadataSourceColumnTag.FIXED_PREC_SCALE:
                     out_data = m_DataTypes[m_Current].FixedPrecScale;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_60_AUTO_UNIQUE:
+                case MetadataSourceColumnTag.AUTO_UNIQUE:
                     out_data = (short)(m_DataTypes[m_Current].AutoUnique ? 1 : 0);
                     return false;
                     //61_LOCAL_TYPE_NAME
-                case MetadataSourceColumnTag.Unnamed_61_LOCAL_TYPE_NAME:
+                case MetadataSourceColumnTag.LOCAL_TYPE_NAME:
                     // LOCAL_TYPE_NAME repeats TYPE_NAME.
                     out_data = m_DataTypes[m_Current].TypeName;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_62_MINIMUM_SCALE:
+                case MetadataSourceColumnTag.MINIMUM_SCALE:
                     out_data = m_DataTypes[m_Current].MinScale;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_63_MAXIMUM_SCALE:
+                case MetadataSourceColumnTag.MAXIMUM_SCALE:
                     out_data = m_DataTypes[m_Current].MaxScale;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_23_SQL_DATA_TYPE:
+                case MetadataSourceColumnTag.SQL_DATA_TYPE:
                     out_data = (short)(int)m_DataTypes[m_Current].SqlDataType;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_24_SQL_DATETIME_SUB:
+                case MetadataSourceColumnTag.SQL_DATETIME_SUB:
                     out_data = m_DataTypes[m_Current].SqlDatetimeSub;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_20_NUM_PREC_RADIX:
+                case MetadataSourceColumnTag.NUM_PREC_RADIX:
                     out_data = m_DataTypes[m_Current].NumPrecRadix;
                     return false;
-                case MetadataSourceColumnTag.Unnamed_64_INTERVAL_PRECISION:
+                case MetadataSourceColumnTag.INTERVAL_PRECISION:
                     out_data = m_DataTypes[m_Current].IntervalPrecision;
                     return false;
                 // Always 0 as an unsigned short.
-                case MetadataSourceColumnTag.Unnamed_72_USER_DATA_TYPE:
+                case MetadataSourceColumnTag.USER_DATA_TYPE:
                     out_data = (ushort)0;
                     return false;
                 default:
@@ -150,37 +150,37 @@ namespace Synolor.Universe
             data.CaseSensitive = true;
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Varchar, "VARCHAR", 510);
+            data = TypeInfo.CreateTypeInfo(SqlType.VarChar, "VARCHAR", 510);
             data.LiteralPrefix = "'";
             data.LiteralSuffix = "'";
             data.CreateParams = "MAX LENGTH";
             data.CaseSensitive = true;
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Longvarchar, "LONGVARCHAR", 65500);
+            data = TypeInfo.CreateTypeInfo(SqlType.LongVarChar, "LONGVARCHAR", 65500);
             data.LiteralPrefix = "'";
             data.LiteralSuffix = "'";
             data.CreateParams = "LENGTH";
             data.CaseSensitive = true;
             m_DataTypes.Add(data);
 
-            // Binary literals take a 0x prefix with no suffix. Searchable.None keeps these types
+            // Binary literals take a 0x prefix with no suffix. Searchable.PredicateNone keeps these types
             // out of WHERE clauses.
             data = TypeInfo.CreateTypeInfo(SqlType.Binary, "BINARY", 512);
             data.CreateParams = "LENGTH";
-            data.Searchable = Searchable.None;
+            data.Searchable = Searchable.PredicateNone;
             data.LiteralPrefix = "0x";
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Varbinary, "VARBINARY", 32767);
+            data = TypeInfo.CreateTypeInfo(SqlType.VarBinary, "VARBINARY", 32767);
             data.CreateParams = "MAX LENGTH";
-            data.Searchable = Searchable.None;
+            data.Searchable = Searchable.PredicateNone;
             data.LiteralPrefix = "0x";
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Longvarbinary, "LONGVARBINARY", 2147483000);
+            data = TypeInfo.CreateTypeInfo(SqlType.LongVarBinary, "LONGVARBINARY", 2147483000);
             data.CreateParams = "LENGTH";
-            data.Searchable = Searchable.None;
+            data.Searchable = Searchable.PredicateNone;
             data.LiteralPrefix = "0x";
             m_DataTypes.Add(data);
 
@@ -207,12 +207,12 @@ namespace Synolor.Universe
             data.NumPrecRadix = 2;
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Tinyint, "TINYINT", 3);
+            data = TypeInfo.CreateTypeInfo(SqlType.TinyInt, "TINYINT", 3);
             data.Searchable = Searchable.WhereNonDistinct;
             data.NumPrecRadix = 10;
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Smallint, "SMALLINT", 5);
+            data = TypeInfo.CreateTypeInfo(SqlType.SmallInt, "SMALLINT", 5);
             data.Searchable = Searchable.WhereNonDistinct;
             data.NumPrecRadix = 10;
             m_DataTypes.Add(data);
@@ -222,24 +222,24 @@ namespace Synolor.Universe
             data.NumPrecRadix = 10;
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Bigint, "BIGINT", 19);
+            data = TypeInfo.CreateTypeInfo(SqlType.BigInt, "BIGINT", 19);
             data.Searchable = Searchable.WhereNonDistinct;
             data.NumPrecRadix = 10;
             m_DataTypes.Add(data);
 
             // 29 is the length of "yyyy-mm-dd hh:mm:ss.fffffffff": 19 characters plus the dot plus
             // 9 fraction digits. DATE 10 is "yyyy-mm-dd" and TIME 8 is "hh:mm:ss".
-            data = TypeInfo.CreateTypeInfo(SqlType.Timestamp, "TYPE_TIMESTAMP", 29);
+            data = TypeInfo.CreateTypeInfo(SqlType.Type_Timestamp, "TYPE_TIMESTAMP", 29);
             data.LiteralPrefix = "'";
             data.LiteralSuffix = "'";
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Date, "TYPE_DATE", 10);
+            data = TypeInfo.CreateTypeInfo(SqlType.Type_Date, "TYPE_DATE", 10);
             data.LiteralPrefix = "'";
             data.LiteralSuffix = "'";
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.Time, "TYPE_TIME", 8);
+            data = TypeInfo.CreateTypeInfo(SqlType.Type_Time, "TYPE_TIME", 8);
             data.LiteralPrefix = "'";
             data.LiteralSuffix = "'";
             m_DataTypes.Add(data);
@@ -253,14 +253,14 @@ namespace Synolor.Universe
             data.CaseSensitive = true;
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.WVarchar, "WVARCHAR", 510);
+            data = TypeInfo.CreateTypeInfo(SqlType.WVarChar, "WVARCHAR", 510);
             data.LiteralPrefix = "'";
             data.LiteralSuffix = "'";
             data.CreateParams = "MAX LENGTH";
             data.CaseSensitive = true;
             m_DataTypes.Add(data);
 
-            data = TypeInfo.CreateTypeInfo(SqlType.WLongvarchar, "WLONGVARCHAR", 65500);
+            data = TypeInfo.CreateTypeInfo(SqlType.WLongVarChar, "WLONGVARCHAR", 65500);
             data.LiteralPrefix = "'";
             data.LiteralSuffix = "'";
             data.CreateParams = "LENGTH";

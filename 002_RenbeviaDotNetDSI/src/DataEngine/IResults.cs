@@ -1,4 +1,3 @@
-using Renbevia.DotNetDSI.Diagnostics;
 using Renbevia.DotNetDSI.Properties;
 using System;
 

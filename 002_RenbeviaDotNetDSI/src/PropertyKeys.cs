@@ -1,0 +1,88 @@
+namespace Renbevia.DotNetDSI
+{
+    /// <summary>
+    /// Keys of an environment's properties; each key is one shared instance.
+    /// </summary>
+    public sealed class EnvironmentPropertyKey
+    {
+        /// <summary>
+        /// The data access API as a boxed int: 0 ODBC, 1 JDBC, 2 ADO.NET, 3 OLE DB.
+        /// </summary>
+        public static readonly EnvironmentPropertyKey DSI_ENV_DATA_ACCESS_API = new EnvironmentPropertyKey("DSI_ENV_DATA_ACCESS_API");
+
+        /// <summary>
+        /// The ODBC version the application asked for, as a boxed int.
+        /// </summary>
+        public static readonly EnvironmentPropertyKey DSI_ENV_ODBC_VERSION = new EnvironmentPropertyKey("DSI_ENV_ODBC_VERSION");
+
+        private readonly string m_Name;
+
+        private EnvironmentPropertyKey(string name)
+        {
+            m_Name = name;
+        }
+
+        public override string ToString()
+        {
+            return m_Name;
+        }
+    }
+
+    /// <summary>
+    /// Keys of a connection's properties; each key is one shared instance. The name lengths are
+    /// boxed ushorts, 0 meaning no limit.
+    /// </summary>
+    public sealed class ConnectionPropertyKey
+    {
+        public static readonly ConnectionPropertyKey DbmsName = new ConnectionPropertyKey("DbmsName");
+        public static readonly ConnectionPropertyKey DSI_CONN_MAX_CATALOG_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_CATALOG_NAME_LEN");
+        public static readonly ConnectionPropertyKey DSI_CONN_MAX_COLUMN_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_COLUMN_NAME_LEN");
+        public static readonly ConnectionPropertyKey DSI_CONN_MAX_IDENTIFIER_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_IDENTIFIER_LEN");
+        public static readonly ConnectionPropertyKey DSI_CONN_MAX_PROCEDURE_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_PROCEDURE_NAME_LEN");
+        public static readonly ConnectionPropertyKey DSI_CONN_MAX_SCHEMA_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_SCHEMA_NAME_LEN");
+        public static readonly ConnectionPropertyKey DSI_CONN_MAX_TABLE_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_TABLE_NAME_LEN");
+        public static readonly ConnectionPropertyKey DSI_CONN_MAX_USER_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_USER_NAME_LEN");
+
+        private readonly string m_Name;
+
+        private ConnectionPropertyKey(string name)
+        {
+            m_Name = name;
+        }
+
+        public override string ToString()
+        {
+            return m_Name;
+        }
+    }
+
+    /// <summary>
+    /// Keys of a driver's properties; each key is one shared instance.
+    /// </summary>
+    public sealed class DriverPropertyKey
+    {
+        public static readonly DriverPropertyKey DriverName = new DriverPropertyKey("DriverName");
+
+        private readonly string m_Name;
+
+        private DriverPropertyKey(string name)
+        {
+            m_Name = name;
+        }
+
+        public override string ToString()
+        {
+            return m_Name;
+        }
+    }
+
+    /// <summary>
+    /// Whether a connection setting must be given, may be given, or is supplied by the driver.
+    /// </summary>
+    public enum ConnectionSettingStatus
+    {
+        Required,
+        Optional,
+        Processed
+    }
+}
