@@ -1,9 +1,27 @@
 namespace Renbevia.DotNetDSI
 {
     /// <summary>
+    /// A named property key; keys compare by reference.
+    /// </summary>
+    public abstract class PropertyKey
+    {
+        private readonly string m_Name;
+
+        protected PropertyKey(string name)
+        {
+            m_Name = name;
+        }
+
+        public override string ToString()
+        {
+            return m_Name;
+        }
+    }
+
+    /// <summary>
     /// Keys of an environment's properties; each key is one shared instance.
     /// </summary>
-    public sealed class EnvironmentPropertyKey
+    public sealed class EnvironmentPropertyKey : PropertyKey
     {
         /// <summary>
         /// The data access API as a boxed int: 0 ODBC, 1 JDBC, 2 ADO.NET, 3 OLE DB.
@@ -15,16 +33,9 @@ namespace Renbevia.DotNetDSI
         /// </summary>
         public static readonly EnvironmentPropertyKey DSI_ENV_ODBC_VERSION = new EnvironmentPropertyKey("DSI_ENV_ODBC_VERSION");
 
-        private readonly string m_Name;
-
         private EnvironmentPropertyKey(string name)
+            : base(name)
         {
-            m_Name = name;
-        }
-
-        public override string ToString()
-        {
-            return m_Name;
         }
     }
 
@@ -32,7 +43,7 @@ namespace Renbevia.DotNetDSI
     /// Keys of a connection's properties; each key is one shared instance. The name lengths are
     /// boxed ushorts, 0 meaning no limit.
     /// </summary>
-    public sealed class ConnectionPropertyKey
+    public sealed class ConnectionPropertyKey : PropertyKey
     {
         public static readonly ConnectionPropertyKey DbmsName = new ConnectionPropertyKey("DbmsName");
         public static readonly ConnectionPropertyKey DSI_CONN_MAX_CATALOG_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_CATALOG_NAME_LEN");
@@ -43,36 +54,22 @@ namespace Renbevia.DotNetDSI
         public static readonly ConnectionPropertyKey DSI_CONN_MAX_TABLE_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_TABLE_NAME_LEN");
         public static readonly ConnectionPropertyKey DSI_CONN_MAX_USER_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_USER_NAME_LEN");
 
-        private readonly string m_Name;
-
         private ConnectionPropertyKey(string name)
+            : base(name)
         {
-            m_Name = name;
-        }
-
-        public override string ToString()
-        {
-            return m_Name;
         }
     }
 
     /// <summary>
     /// Keys of a driver's properties; each key is one shared instance.
     /// </summary>
-    public sealed class DriverPropertyKey
+    public sealed class DriverPropertyKey : PropertyKey
     {
         public static readonly DriverPropertyKey DriverName = new DriverPropertyKey("DriverName");
 
-        private readonly string m_Name;
-
         private DriverPropertyKey(string name)
+            : base(name)
         {
-            m_Name = name;
-        }
-
-        public override string ToString()
-        {
-            return m_Name;
         }
     }
 
