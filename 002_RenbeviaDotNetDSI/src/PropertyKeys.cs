@@ -46,6 +46,8 @@ namespace Renbevia.DotNetDSI
     public sealed class ConnectionPropertyKey : PropertyKey
     {
         public static readonly ConnectionPropertyKey DbmsName = new ConnectionPropertyKey("DbmsName");
+        public static readonly ConnectionPropertyKey ReadOnly = new ConnectionPropertyKey("ReadOnly");
+        public static readonly ConnectionPropertyKey SchemaSupport = new ConnectionPropertyKey("SchemaSupport");
         public static readonly ConnectionPropertyKey DSI_CONN_MAX_CATALOG_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_CATALOG_NAME_LEN");
         public static readonly ConnectionPropertyKey DSI_CONN_MAX_COLUMN_NAME_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_COLUMN_NAME_LEN");
         public static readonly ConnectionPropertyKey DSI_CONN_MAX_IDENTIFIER_LEN = new ConnectionPropertyKey("DSI_CONN_MAX_IDENTIFIER_LEN");
@@ -66,6 +68,7 @@ namespace Renbevia.DotNetDSI
     public sealed class DriverPropertyKey : PropertyKey
     {
         public static readonly DriverPropertyKey DriverName = new DriverPropertyKey("DriverName");
+        public static readonly DriverPropertyKey VendorName = new DriverPropertyKey("VendorName");
 
         private DriverPropertyKey(string name)
             : base(name)
