@@ -224,8 +224,14 @@ namespace Synolor.Universe
 
             before = DateTime.Now;
 
-            // Run Query
-            bool good = query();
+            // Make the flow ready, retrying while it is not, then run the query.
+            bool good = getFlows();
+            for (int retry = 0; !good && retry < maxRetries; retry++)
+            {
+                System.Threading.Thread.Sleep(retrySeconds);
+                good = getFlows();
+            }
+            good = good && query();
 
             var elapsed = DateTime.Now.Subtract(before).TotalSeconds;
 

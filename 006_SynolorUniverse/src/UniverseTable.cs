@@ -131,7 +131,7 @@ namespace Synolor.Universe
         }
         protected override void MoveToBeforeFirstRow()
         {
-            iCurrentRow = 0;
+            iCurrentRow = -1;
         }
         /// <summary>
         /// getData is called on every advance, before the row count is checked. The loop body runs
