@@ -119,6 +119,11 @@ namespace Synolor.Universe.Tests
             var integer = TypeRows((short)SqlType.Integer).Single();
             Assert.Equal(new object[] { "INTEGER", (short)4, 10 }, integer.Take(3));
             Assert.Equal(10, integer[17]);
+
+            // The driver has no source for other catalog functions: their layout with no rows.
+            IResult tables = NewEngine(new Settings()).MakeNewMetadataResult(MetadataSourceID.Tables, new object[4], "\\", "\"", false);
+            Assert.Equal(5, tables.SelectColumns.Count);
+            Assert.False(tables.Move());
         }
 
         [Fact]
