@@ -3,7 +3,6 @@ using System.Linq;
 using System.ComponentModel;
 
 using Renbevia.DotNetDSI;
-using Renbevia.DotNetDSI.Generic;
 
 using Renbevia.DotNetDSIExt.Properties;
 

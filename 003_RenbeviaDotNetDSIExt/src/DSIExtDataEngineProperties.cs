@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Renbevia.DotNetDSI;
-using Renbevia.DotNetDSI.Generic;
 
 namespace Renbevia.DotNetDSIExt {
 	/// <summary>

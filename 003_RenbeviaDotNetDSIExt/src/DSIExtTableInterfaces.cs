@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Renbevia.DotNetDSI.Generic;
 
 namespace Renbevia.DotNetDSIExt {
 	/// <summary>
