@@ -20,8 +20,7 @@ namespace Renbevia.DotNetDSI
             ConnectionPropertyKey.DSI_CONN_MAX_USER_NAME_LEN
         };
 
-        private readonly Dictionary<ConnectionPropertyKey, object> m_Properties =
-            new Dictionary<ConnectionPropertyKey, object>(ConnectionPropertyKeyComparator.Default);
+        private readonly PropertyTable<ConnectionPropertyKey> m_Properties = new PropertyTable<ConnectionPropertyKey>(ConnectionPropertyKeyComparator.Default);
 
         /// <summary>
         /// The settings of the last Connect.
@@ -78,9 +77,7 @@ namespace Renbevia.DotNetDSI
 
         public object GetProperty(ConnectionPropertyKey key)
         {
-            object value;
-            m_Properties.TryGetValue(key, out value);
-            return value;
+            return m_Properties.Get(key);
         }
 
         public void SetProperty(ConnectionPropertyKey key, object value)

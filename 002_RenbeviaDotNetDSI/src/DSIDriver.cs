@@ -27,8 +27,7 @@ namespace Renbevia.DotNetDSI
     /// </summary>
     public abstract class DSIDriver
     {
-        private readonly Dictionary<DriverPropertyKey, object> m_Properties =
-            new Dictionary<DriverPropertyKey, object>(DriverPropertyKeyComparator.Default);
+        private readonly PropertyTable<DriverPropertyKey> m_Properties = new PropertyTable<DriverPropertyKey>(DriverPropertyKeyComparator.Default);
 
         protected DSIDriver()
         {
@@ -44,9 +43,7 @@ namespace Renbevia.DotNetDSI
 
         public object GetProperty(DriverPropertyKey key)
         {
-            object value;
-            m_Properties.TryGetValue(key, out value);
-            return value;
+            return m_Properties.Get(key);
         }
 
         public void SetProperty(DriverPropertyKey key, object value)
@@ -60,7 +57,7 @@ namespace Renbevia.DotNetDSI
     /// </summary>
     public abstract class DSIEnvironment : IEnvironment
     {
-        private readonly Dictionary<EnvironmentPropertyKey, object> m_Properties = new Dictionary<EnvironmentPropertyKey, object>();
+        private readonly PropertyTable<EnvironmentPropertyKey> m_Properties = new PropertyTable<EnvironmentPropertyKey>();
 
         protected DSIEnvironment(DSIDriver driver)
         {
@@ -76,9 +73,7 @@ namespace Renbevia.DotNetDSI
 
         public object GetProperty(EnvironmentPropertyKey key)
         {
-            object value;
-            m_Properties.TryGetValue(key, out value);
-            return value;
+            return m_Properties.Get(key);
         }
 
         public void SetProperty(EnvironmentPropertyKey key, object value)

@@ -1,5 +1,25 @@
+using System.Collections.Generic;
+
 namespace Renbevia.DotNetDSI
 {
+    /// <summary>
+    /// The property values of a driver, environment or connection; an unset property is null.
+    /// </summary>
+    internal class PropertyTable<TKey> : Dictionary<TKey, object>
+    {
+        public PropertyTable(IEqualityComparer<TKey> comparer = null)
+            : base(comparer)
+        {
+        }
+
+        public object Get(TKey key)
+        {
+            object value;
+            TryGetValue(key, out value);
+            return value;
+        }
+    }
+
     /// <summary>
     /// A named property key; keys compare by reference.
     /// </summary>

@@ -51,6 +51,7 @@ namespace Renbevia.DotNetDSI.DataEngine
         private class DSIMetadataResult : IResult
         {
             private readonly IList<DSIMetadataColumn> m_Columns;
+            private readonly IList<IColumn> m_SelectColumns;
             private readonly IList<MetadataSourceColumnTag> m_Tags;
             private readonly IList<IFilter> m_Filters;
             private readonly IMetadataSource m_Source;
@@ -59,6 +60,7 @@ namespace Renbevia.DotNetDSI.DataEngine
                 IList<IFilter> filters, IMetadataSource source)
             {
                 m_Columns = columns;
+                m_SelectColumns = columns.Cast<IColumn>().ToList();
                 m_Tags = tags;
                 m_Filters = filters;
                 m_Source = source;
@@ -66,7 +68,7 @@ namespace Renbevia.DotNetDSI.DataEngine
 
             public IList<IColumn> SelectColumns
             {
-                get { return m_Columns.Cast<IColumn>().ToList(); }
+                get { return m_SelectColumns; }
             }
 
             public long RowCount
