@@ -113,7 +113,7 @@ namespace Synolor.Universe
 
         public bool MoveToBeforeFirstRow()
         {
-            m_Fetching = true;
+            m_Fetching = false;
             m_Current = 0;
             return m_Current < m_DataTypes.Count;
         }

@@ -120,6 +120,15 @@ namespace Synolor.Universe.Tests
             Assert.Equal(new object[] { "INTEGER", (short)4, 10 }, integer.Take(3));
             Assert.Equal(10, integer[17]);
 
+            // A rewind starts again at the first type.
+            IResult rewound = NewEngine(new Settings()).MakeNewMetadataResult(MetadataSourceID.TypeInfo, new object[] { null }, "\\", "\"", false);
+            rewound.Move();
+            rewound.BeforeFirst();
+            rewound.Move();
+            object name;
+            rewound.GetData(0, 0, -1, out name);
+            Assert.Equal("CHAR", name);
+
             // The driver has no source for other catalog functions: their layout with no rows.
             IResult tables = NewEngine(new Settings()).MakeNewMetadataResult(MetadataSourceID.Tables, new object[4], "\\", "\"", false);
             Assert.Equal(5, tables.SelectColumns.Count);
