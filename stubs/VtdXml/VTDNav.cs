@@ -165,11 +165,18 @@ namespace com.ximpleware
         /// </summary>
         internal void MoveTo(XmlNode node)
         {
-            var attribute = node as XmlAttribute;
-            XmlNode owner = attribute != null ? attribute.OwnerElement : node.ParentNode;
             m_Cursor = node is XmlElement
                 ? new Cursor { Element = (XmlElement)node }
-                : new Cursor { Element = owner as XmlElement ?? Document.DocumentElement, Terminal = node };
+                : new Cursor { Element = Owner(node) as XmlElement ?? Document.DocumentElement, Terminal = node };
+        }
+
+        /// <summary>
+        /// The node that holds a node: an attribute's element, or else its parent.
+        /// </summary>
+        private static XmlNode Owner(XmlNode node)
+        {
+            var attribute = node as XmlAttribute;
+            return attribute != null ? attribute.OwnerElement : node.ParentNode;
         }
 
         public int getCurrentIndex()
@@ -344,8 +351,7 @@ namespace com.ximpleware
         public bool verifyNodeCorrectness()
         {
             XmlNode terminal = m_Cursor.Terminal;
-            var attribute = terminal as XmlAttribute;
-            XmlNode owner = attribute != null ? attribute.OwnerElement : terminal == null ? m_Cursor.Element : terminal.ParentNode;
+            XmlNode owner = terminal == null ? m_Cursor.Element : Owner(terminal);
             return IndexOf(m_Cursor.Element) >= 0 && (terminal == null || IndexOf(terminal) >= 0)
                 && (owner == m_Cursor.Element || (owner == Document && m_Cursor.Element == Document.DocumentElement));
         }
