@@ -64,6 +64,11 @@ namespace Renbevia.DotNetDSI.Tests
             DSIException error = Assert.Throws<DSIException>(() => DSIMetadataColumnFactory.CreateMetadataColumns(new Host(0, 3), (MetadataSourceID)99));
             Assert.Equal("Invalid metadata source ID.", error.Message);
             Assert.Throws<ArgumentNullException>(() => DSIMetadataColumnFactory.CreateMetadataColumns(null, MetadataSourceID.Tables));
+
+            // The procedure-columns tags follow the layout's columns in order, COLUMN_TYPE among them.
+            var procedureTags = MetadataColumnTagFactory.GetSourceTags(MetadataSourceID.ProcedureColumns);
+            Assert.Equal(DSIMetadataColumnFactory.CreateMetadataColumns(new Host(0, 3), MetadataSourceID.ProcedureColumns)
+                .Select(c => c.Tag).Take(procedureTags.Count), procedureTags);
         }
 
         private static IList<IFilter> Filters(MetadataSourceID id, out IDictionary<MetadataSourceColumnTag, string> restrictions, params object[] values)
@@ -91,6 +96,11 @@ namespace Renbevia.DotNetDSI.Tests
 
             // Patterns are matched here, so only the literal catalog is passed on.
             Assert.Equal(new[] { MetadataSourceColumnTag.CATALOG_NAME }, restrictions.Keys);
+
+            // Pseudo columns take the table name pattern third.
+            IFilter pseudoTable = Filters(MetadataSourceID.PseudoColumnsJdbc41, out restrictions, "", "%", "ORD%", "%")[2];
+            Assert.Equal(MetadataSourceColumnTag.TABLE_NAME, pseudoTable.Column);
+            Assert.True(pseudoTable.Filter("ORDERS"));
         }
 
         [Fact]

@@ -16,6 +16,14 @@ namespace Renbevia.DotNetDSI.Tests
             }
         }
 
+        private class CustomSizes : TypeUtilities
+        {
+            protected override int GetCustomSizeInBytes(int type)
+            {
+                return type == 2000 ? 16 : base.GetCustomSizeInBytes(type);
+            }
+        }
+
         [Fact]
         public void BuiltInTypesCarryTheirPrecisionScaleSignAndSource()
         {
@@ -46,6 +54,8 @@ namespace Renbevia.DotNetDSI.Tests
                 DSIException error = Assert.Throws<DSIException>(() => TypeMetadataFactory.CreateTypeMetadata((SqlType)2001));
                 Assert.Equal("Invalid SQL type: 2001.", error.Message);
                 Assert.Throws<DSIException>(() => TypeMetadataFactory.Instance.CreateTypeMetadata(70000));
+                Assert.Equal(16, new CustomSizes().GetSizeInBytes(2000));
+                Assert.Throws<DSIException>(() => new CustomSizes().GetSizeInBytes(2001));
             }
             finally
             {

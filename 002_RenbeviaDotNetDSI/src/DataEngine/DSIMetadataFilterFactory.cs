@@ -618,7 +618,7 @@ namespace Renbevia.DotNetDSI.DataEngine
             {
                 AddCatalogOrSchemaFilter(MetadataSourceColumnTag.CATALOG_NAME, false);
                 AddCatalogOrSchemaFilter(MetadataSourceColumnTag.SCHEMA_NAME, true);
-                AddPatternFilter(MetadataSourceColumnTag.PROCEDURE_NAME);
+                AddPatternFilter(MetadataSourceColumnTag.TABLE_NAME);
                 AddPatternFilter(MetadataSourceColumnTag.COLUMN_NAME);
             }
 

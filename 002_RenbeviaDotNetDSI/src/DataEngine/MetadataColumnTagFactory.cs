@@ -184,13 +184,14 @@ namespace Renbevia.DotNetDSI.DataEngine
         private static IList<MetadataSourceColumnTag> GetProcedureColumnsTags()
         {
             // Procedure columns use the same column list as Columns, with PROCEDURE_NAME in place
-            // of TABLE_NAME.
+            // of TABLE_NAME and the parameter kind after COLUMN_NAME.
             return new List<MetadataSourceColumnTag>()
             {
                 MetadataSourceColumnTag.CATALOG_NAME,
                 MetadataSourceColumnTag.SCHEMA_NAME,
                 MetadataSourceColumnTag.PROCEDURE_NAME,
                 MetadataSourceColumnTag.COLUMN_NAME,
+                MetadataSourceColumnTag.PROCEDURE_COLUMN_TYPE,
                 MetadataSourceColumnTag.DATA_TYPE,
                 MetadataSourceColumnTag.DATA_TYPE_NAME,
                 MetadataSourceColumnTag.COLUMN_SIZE,

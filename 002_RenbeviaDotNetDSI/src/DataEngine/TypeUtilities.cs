@@ -449,8 +449,8 @@ namespace Renbevia.DotNetDSI.DataEngine
         public int GetSizeInBytes(int type)
         {
             // The cases use raw integer codes rather than SqlType members. Character and binary
-            // types, and custom types, are not listed, and GetCustomSizeInBytes is never called
-            // from here, so all of them throw.
+            // types, and custom types, are not listed: they go to GetCustomSizeInBytes, whose
+            // default throws.
             switch (type)
             {
                 case -5:  return 8;     // SQL_C_SBIGINT (signed long int).
@@ -485,8 +485,7 @@ namespace Renbevia.DotNetDSI.DataEngine
                 case 113: return 34;    // IntervalMinuteToSecond
                 case -11: return 16;    // SQL_C_GUID.
                 default:
-                    throw ExceptionBuilder.CreateException(
-                        String.Format(Properties.Resources.INVALID_SQL_TYPE, type));
+                    return GetCustomSizeInBytes(type);
             }
         }
         #endregion
