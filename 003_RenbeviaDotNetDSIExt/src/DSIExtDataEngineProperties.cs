@@ -47,7 +47,7 @@ namespace Renbevia.DotNetDSIExt {
 		/// This option is useful for generating the Dot-format graph of only-gentabbed
 		/// tables. The option is ignored for non-dot style logging.
 		/// </summary>
-		public const uint DSIEXT_LOG_DOT_GRAPH = 16;
+		public const uint DSIEXT_LOG_DOT_GRAPH = 32;
 
 	};
 

@@ -52,5 +52,11 @@ namespace Renbevia.DotNetDSI.Tests
             Assert.Throws<System.InvalidOperationException>(() => condition.GetAsColumnRange());
             Assert.Throws<System.InvalidOperationException>(() => new DSIExtColumnRangeCondition().GetAsColumnInSet());
         }
+
+        [Fact]
+        public void TheDotGraphLogFlagIsNoLoggingStep()
+        {
+            Assert.Equal(0u, DSIExtPropertyValues.DSIEXT_LOG_DOT_GRAPH & DSIExtPropertyValues.DSIEXT_LOG_ALL_STEPS);
+        }
     }
 }
