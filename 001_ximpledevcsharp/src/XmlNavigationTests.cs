@@ -687,13 +687,16 @@ namespace ximple_dev_csharp
 
         /// <summary>
         /// Parses a fixed file with ignored whitespace kept as tokens and prints the string value
-        /// of the whole document. The result of parseFile is not checked before getNav.
+        /// of the whole document. A file that does not parse prints nothing.
         /// </summary>
         public static void testXPathString()
         {
             VTDGen vg = new VTDGen();
             vg.enableIgnoredWhiteSpace(true);
-            vg.parseFile("c:\\xml\\cdata2.xml",true);
+            if (!vg.parseFile("c:\\xml\\cdata2.xml",true))
+            {
+                return;
+            }
             VTDNav vn = vg.getNav();
             AutoPilot ap = new AutoPilot(vn);
             ap.selectXPath("/");
@@ -1562,9 +1565,7 @@ namespace ximple_dev_csharp
             }
             catch (ParseException pe)
             {
-                // In this branch both outcomes print "ok", so a ParseException does not show up as
-                // a failure here.
-                System.Console.WriteLine("test" + (count) + " ok  " + pe);
+                System.Console.WriteLine("test" + (count) + " failed  " + pe);
             }
             catch (Exception e)
             {
