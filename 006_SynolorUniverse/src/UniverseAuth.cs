@@ -81,9 +81,10 @@ namespace Synolor.Universe
             {
 
 
-            streamWriter = new StreamWriter(webRequest.GetRequestStream());
-            streamWriter.Write(queryXml);
-            streamWriter.Close();
+            using (streamWriter = new StreamWriter(webRequest.GetRequestStream()))
+            {
+                streamWriter.Write(queryXml);
+            }
 
             string result = null;
             using (HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse())

@@ -67,7 +67,7 @@ namespace Synolor.Universe
 
             for (i = 0; i < tableNames.Length; i++)
             {
-                tables.Add(tableNames[i], queries[i]);
+                tables.Add(tableNames[i], i < queries.Length ? queries[i] : "");
             }
 
             m_DriverSettings.Tables = tables;
@@ -197,11 +197,14 @@ namespace Synolor.Universe
         /// <returns> PopupDialog contains test connection button </returns>
         public override bool PromptDialog(Dictionary<string, ConnectionSetting> connResponseMap, Dictionary<string, object> connectionSettings, IntPtr parentWindow, PromptType promptType)
         {
-            PopupDialog dialog = new PopupDialog(connectionSettings);
-            NativeWindow _windowWrapper = new NativeWindow();
-            _windowWrapper.AssignHandle(parentWindow);
-            dialog.ShowDialog(_windowWrapper);
-            return dialog.isValid();
+            using (PopupDialog dialog = new PopupDialog(connectionSettings))
+            {
+                NativeWindow _windowWrapper = new NativeWindow();
+                _windowWrapper.AssignHandle(parentWindow);
+                dialog.ShowDialog(_windowWrapper);
+                _windowWrapper.ReleaseHandle();
+                return dialog.isValid();
+            }
         }
 
         /// <summary>

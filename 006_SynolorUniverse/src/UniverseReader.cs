@@ -9,6 +9,7 @@ namespace Synolor.Universe
     using System.IO;
     using System.Linq;
     using System.Net;
+    using System.Security;
     using System.Text;
     using System.Text.RegularExpressions;
     using System.Xml;
@@ -188,57 +189,63 @@ namespace Synolor.Universe
 
             token = auth.token;
 
-            // next step is to generate the query to SAP webservice
-            generateQuery();
-
-            // Retry query section.
-            int maxRetries, retrySeconds;
-
-            string maxRetryString = driverSettings.MaxRetries;
-
-            if (maxRetryString == string.Empty)
+            bool good;
+            try
             {
-                maxRetryString = "3";
-            }
+                // next step is to generate the query to SAP webservice
+                generateQuery();
 
-            string retryString = driverSettings.RetrySeconds;
+                // Retry query section.
+                int maxRetries, retrySeconds;
 
-            if (retryString == string.Empty)
-            {
-                retryString = "10";
-            }
+                string maxRetryString = driverSettings.MaxRetries;
 
-            if (!int.TryParse(maxRetryString, out maxRetries))
-            {
-                maxRetries = 5;
-            }
+                if (maxRetryString == string.Empty)
+                {
+                    maxRetryString = "3";
+                }
 
-            if (!int.TryParse(retryString, out retrySeconds))
-            {
-                retrySeconds = 5;
-            }
+                string retryString = driverSettings.RetrySeconds;
 
-            retrySeconds = retrySeconds * 1000; // convert to ms.
+                if (retryString == string.Empty)
+                {
+                    retryString = "10";
+                }
 
-            DateTime before;
+                if (!int.TryParse(maxRetryString, out maxRetries))
+                {
+                    maxRetries = 5;
+                }
 
-            before = DateTime.Now;
+                if (!int.TryParse(retryString, out retrySeconds))
+                {
+                    retrySeconds = 5;
+                }
 
-            // Make the flow ready, retrying while it is not, then run the query.
-            bool good = getFlows();
-            for (int retry = 0; !good && retry < maxRetries; retry++)
-            {
-                System.Threading.Thread.Sleep(retrySeconds);
+                retrySeconds = retrySeconds * 1000; // convert to ms.
+
+                DateTime before;
+
+                before = DateTime.Now;
+
+                // Make the flow ready, retrying while it is not, then run the query.
                 good = getFlows();
+                for (int retry = 0; !good && retry < maxRetries; retry++)
+                {
+                    System.Threading.Thread.Sleep(retrySeconds);
+                    good = getFlows();
+                }
+                good = good && query();
+
+                var elapsed = DateTime.Now.Subtract(before).TotalSeconds;
             }
-            good = good && query();
+            finally
+            {
+                LogUtilities.LogInfo(Log, "Logging off.");
 
-            var elapsed = DateTime.Now.Subtract(before).TotalSeconds;
-
-            LogUtilities.LogInfo(Log, "Logging off.");
-
-            // Logoff.
-            auth.logoff();
+                // Logoff.
+                auth.logoff();
+            }
 
             if (!good)
             {
@@ -257,9 +264,9 @@ namespace Synolor.Universe
             StringBuilder xmlRequest = new StringBuilder();
 
             xmlRequest.Append("<query dataSourceType=\"");
-            xmlRequest.Append(universeQuery.dataSourceType);
+            xmlRequest.Append(SecurityElement.Escape(universeQuery.dataSourceType));
             xmlRequest.Append("\" dataSourceId=\"");
-            xmlRequest.Append(universeQuery.dataSourceId);
+            xmlRequest.Append(SecurityElement.Escape(universeQuery.dataSourceId));
             xmlRequest.Append("\" xmlns=\"http://www.sap.com/rws/sl/universe\">");
 
             xmlRequest.Append("<querySpecification version=\"1.0\">");
@@ -275,9 +282,9 @@ namespace Synolor.Universe
             foreach (UniverseResultObject resultObject in universeQuery.resultObjects)
             {
                 xmlRequest.Append("<resultObject path=\"");
-                xmlRequest.Append(resultObject.path);
+                xmlRequest.Append(SecurityElement.Escape(resultObject.path));
                 xmlRequest.Append("\" id=\"");
-                xmlRequest.Append(resultObject.id);
+                xmlRequest.Append(SecurityElement.Escape(resultObject.id));
                 xmlRequest.Append("\"/>");
             }
 
@@ -321,9 +328,10 @@ namespace Synolor.Universe
 
             try
             {
-                StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream());
-                streamWriter.Write(queryXml.Replace("&","&amp;"));
-                streamWriter.Close();
+                using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
+                {
+                    streamWriter.Write(queryXml);
+                }
 
                 string result = null;
                 using (HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse())
@@ -409,15 +417,16 @@ namespace Synolor.Universe
 
             try
             {
-                StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream());
-                streamWriter.Write(putParameters.Replace("&", "&amp;"));
-                streamWriter.Close();
+                using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
+                {
+                    streamWriter.Write(putParameters);
+                }
 
                 using (HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse())
                 {
                     if (response.StatusCode != HttpStatusCode.OK)
                     {
-                        return;
+                        throw ExceptionBuilder.CreateException(String.Format(Properties.Resources.SYNOLOR_ERROR, "Bad status code."));
                     }
                     using (StreamReader sr = new StreamReader(response.GetResponseStream()))
                     {
@@ -430,6 +439,7 @@ namespace Synolor.Universe
             {
                 LogUtilities.LogInfo(Log, "Exception in Query.putParameters:");
                 LogUtilities.LogInfo(Log, e.Message);
+                throw ExceptionBuilder.CreateException(String.Format(Properties.Resources.SYNOLOR_ERROR, e.Message));
             }
         }
 
@@ -514,6 +524,7 @@ namespace Synolor.Universe
                         }
                     }
                 }
+                throw ExceptionBuilder.CreateException(String.Format(Properties.Resources.SYNOLOR_ERROR, webException.Message));
             }
             catch (Exception e)
             {

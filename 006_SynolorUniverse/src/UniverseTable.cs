@@ -290,7 +290,7 @@ namespace Synolor.Universe
                     value = "0";
                 }
 
-                records.Add(colName, Int32.Parse(value));
+                records.Add(colName, Convert.ChangeType(value, datatype.GetType()));
             }
             else if (String.Compare(datatypestring, "double", true) == 0)
             {

@@ -208,8 +208,14 @@ namespace BiPlatform
             if (method == "PUT" && rest == "parameters")
             {
                 XElement parameters = XElement.Parse("<parameters>" + body + "</parameters>");
-                query.Answered.UnionWith(parameters.Descendants().Where(e => e.Name.LocalName == "parameter")
-                    .Select(e => (string)e.Elements().FirstOrDefault(n => n.Name.LocalName == "name")));
+                List<string> names = parameters.Descendants().Where(e => e.Name.LocalName == "parameter")
+                    .Select(e => (string)e.Elements().FirstOrDefault(n => n.Name.LocalName == "name")).ToList();
+                string unknown = names.FirstOrDefault(name => !query.Universe.Elements("prompt").Any(p => (string)p.Attribute("name") == name));
+                if (unknown != null)
+                {
+                    throw new ServiceError(HttpStatusCode.BadRequest, "The universe has no prompt " + unknown + ".");
+                }
+                query.Answered.UnionWith(names);
                 return new XElement("success");
             }
             if (method == "GET" && rest == "data.svc")

@@ -22,7 +22,7 @@ namespace Synolor.Universe.Tests
     <object id='DS0.DO1' name='Order Date' />
     <object id='DS0.DO2' name='Revenue' />
     <object id='DS0.DO3' name='Store Name' />
-    <prompt name='Year' />
+    <prompt name='Year &amp; Quarter' />
     <row><value>2024-01-05T09:30:00</value><value>1250.5</value><value>Paris</value></row>
     <row><value></value><value></value><value>Lyon</value></row>
   </universe>

@@ -73,6 +73,15 @@ namespace Synolor.Universe.Tests
         }
 
         [Fact]
+        public void AQueriesListShorterThanTheTablesStillReachesTheLicenceCheck()
+        {
+            var request = Request("short");
+            request["QUERIES"] = "q1";
+            DSIException error = Assert.Throws<DSIException>(() => NewConnection().Connect(request));
+            Assert.StartsWith("[Synolor][Universe ODBC] ERR001:", error.Message);
+        }
+
+        [Fact]
         public void TheMetadataHelperListsEachTableInTheSynolorCatalog()
         {
             var settings = new Settings { Tables = new Dictionary<string, string> { { "Sales", "q1" }, { "Staff", "q2" } } };

@@ -22,7 +22,7 @@ namespace Synolor.Universe.Tests
     <resultObject simpleName='Revenue' uniqueName='Revenue' datatype='Numeric' id='DS0.DO2' path='Orders|folder\Revenue|measure' />
     <resultObject simpleName='Store Name' uniqueName='Store Name' datatype='String' id='DS0.DO3' path='Stores|folder\Store Name|dimension' />
   </resultObjects>";
-        private const string Answer = "<parameterPart><parameters><parameter><name>Year</name><answer><value>2024</value></answer></parameter></parameters></parameterPart>";
+        private const string Answer = "<parameterPart><parameters><parameter><name>Year &amp; Quarter</name><answer><value>2024</value></answer></parameter></parameters></parameterPart>";
 
         private readonly BiPlatformServer m_Server;
         private readonly string m_Dsn = "Test" + Guid.NewGuid().ToString("N");
@@ -118,10 +118,39 @@ namespace Synolor.Universe.Tests
                 ErrorOnFirstMove(Open(Settings("alice", "wrong", "Enterprise", "Sales"), "Sales", "5001", Answer)));
             Assert.Contains("The universe 9999 does not exist.",
                 ErrorOnFirstMove(Open(Settings("alice", "secret", "Enterprise", "Sales"), "Sales", "9999", Answer)));
-            Assert.Contains("Exception during query(): The prompt Year has no answer.",
+            Assert.Contains("Exception during query(): The prompt Year & Quarter has no answer.",
                 ErrorOnFirstMove(Open(Settings("alice", "secret", "Enterprise", "Sales"), "Sales", "5001", "")));
+            Assert.Contains("The universe has no prompt Month.", ErrorOnFirstMove(Open(Settings("alice", "secret", "Enterprise", "Sales"), "Sales", "5001",
+                Answer.Replace("</parameters>", "<parameter><name>Month</name><answer><value>1</value></answer></parameter></parameters>"))));
             Assert.Throws<DSIException>(() => DriverTests.NewEngine(Settings("alice", "secret", "Enterprise", "Sales"))
                 .OpenTable("SYNOLOR", null, "Missing", DSIExtTableOpenType.ReadOnly).Move());
+
+            // A query that gets no answer at all fails too.
+            Settings unreachable = Settings("alice", "secret", "Enterprise");
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            unreachable.Port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port.ToString();
+            probe.Stop();
+            Open(Settings("alice", "secret", "Enterprise", "Sales"), "Sales", "5001", "");
+            var table = new UniverseTable(new TraceLogger("test"), unreachable, "Sales", DSIExtTableOpenType.ReadOnly);
+            var reader = new UniverseReader(new TraceLogger("test"), table, QueryFolder + "/Sales.xml", unreachable);
+            Assert.Throws<DSIException>(() => reader.query());
+        }
+
+        [Fact]
+        public void WholeNumbersKeepTheWidthOfTheirColumn()
+        {
+            var table = new UniverseTable(new TraceLogger("test"), Settings("alice", "secret", "Enterprise"), "Counts", DSIExtTableOpenType.ReadOnly);
+            table.AddColumnDatatype("Visits", 0L);
+            table.AddColumnDatatype("Stores", 0);
+            var row = new UniverseTableRow(new TraceLogger("test"), table);
+            row.AddColumnRecord("Visits", "5000000000");
+            row.AddColumnRecord("Stores", "");
+            object visits, stores;
+            row.GetColumnData("Visits", out visits);
+            row.GetColumnData("Stores", out stores);
+            Assert.Equal(5000000000L, visits);
+            Assert.Equal(0, stores);
         }
 
         [Fact]
