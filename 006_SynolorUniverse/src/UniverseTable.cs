@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Renbevia.DotNetDSI.DataEngine;
 using Renbevia.DotNetDSI;
@@ -280,7 +281,7 @@ namespace Synolor.Universe
                 {
                     // The text must be date and time joined by a literal T, with no fraction or
                     // zone.
-                    records.Add(colName, DateTime.ParseExact(value, @"yyyy-MM-dd\THH:mm:ss", null));
+                    records.Add(colName, DateTime.ParseExact(value, @"yyyy-MM-dd\THH:mm:ss", CultureInfo.InvariantCulture));
                 }
             }
             else if (datatypestring.Contains("int"))
@@ -290,7 +291,7 @@ namespace Synolor.Universe
                     value = "0";
                 }
 
-                records.Add(colName, Convert.ChangeType(value, datatype.GetType()));
+                records.Add(colName, Convert.ChangeType(value, datatype.GetType(), CultureInfo.InvariantCulture));
             }
             else if (String.Compare(datatypestring, "double", true) == 0)
             {
@@ -299,7 +300,7 @@ namespace Synolor.Universe
                     value = "0.0";
                 }
 
-                records.Add(colName, Double.Parse(value));
+                records.Add(colName, Double.Parse(value, CultureInfo.InvariantCulture));
             }
             else
             {

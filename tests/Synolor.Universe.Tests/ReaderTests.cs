@@ -138,19 +138,34 @@ namespace Synolor.Universe.Tests
         }
 
         [Fact]
-        public void WholeNumbersKeepTheWidthOfTheirColumn()
+        public void NumbersKeepTheTypeOfTheirColumnInAnyCulture()
         {
             var table = new UniverseTable(new TraceLogger("test"), Settings("alice", "secret", "Enterprise"), "Counts", DSIExtTableOpenType.ReadOnly);
             table.AddColumnDatatype("Visits", 0L);
             table.AddColumnDatatype("Stores", 0);
+            table.AddColumnDatatype("Revenue", 0.0);
             var row = new UniverseTableRow(new TraceLogger("test"), table);
-            row.AddColumnRecord("Visits", "5000000000");
-            row.AddColumnRecord("Stores", "");
-            object visits, stores;
-            row.GetColumnData("Visits", out visits);
-            row.GetColumnData("Stores", out stores);
-            Assert.Equal(5000000000L, visits);
-            Assert.Equal(0, stores);
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                row.AddColumnRecord("Visits", "5000000000");
+                row.AddColumnRecord("Stores", "");
+                row.AddColumnRecord("Revenue", "1250.5");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Func<string, object> cell = name =>
+            {
+                object value;
+                row.GetColumnData(name, out value);
+                return value;
+            };
+            Assert.Equal(5000000000L, cell("Visits"));
+            Assert.Equal(0, cell("Stores"));
+            Assert.Equal(1250.5, cell("Revenue"));
         }
 
         [Fact]
