@@ -39,10 +39,7 @@ namespace Synolor.Universe.Tests
 
         public BiPlatformServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = FreePort();
             File.WriteAllText(m_DataFile, Data);
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BiPlatform.exe");
             m_Process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port + " \"" + m_DataFile + "\"")
@@ -65,6 +62,18 @@ namespace Synolor.Universe.Tests
         }
 
         public int Port { get; private set; }
+
+        /// <summary>
+        /// A loopback port that nothing listens on.
+        /// </summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         /// <summary>
         /// The requests printed since the last call.

@@ -127,10 +127,7 @@ namespace Synolor.Universe.Tests
 
             // A query that gets no answer at all fails too.
             Settings unreachable = Settings("alice", "secret", "Enterprise");
-            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            unreachable.Port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port.ToString();
-            probe.Stop();
+            unreachable.Port = BiPlatformServer.FreePort().ToString();
             Open(Settings("alice", "secret", "Enterprise", "Sales"), "Sales", "5001", "");
             var table = new UniverseTable(new TraceLogger("test"), unreachable, "Sales", DSIExtTableOpenType.ReadOnly);
             var reader = new UniverseReader(new TraceLogger("test"), table, QueryFolder + "/Sales.xml", unreachable);
