@@ -7,15 +7,9 @@ namespace com.ximpleware
     {
         private readonly List<int> m_Values = new List<int>();
 
-        /// <summary>
-        /// The number of ints held, as size() gives.
-        /// </summary>
-        public int size_Renamed_Field;
-
         public void append(int value)
         {
             m_Values.Add(value);
-            size_Renamed_Field = m_Values.Count;
         }
 
         public int intAt(int index)
@@ -25,7 +19,7 @@ namespace com.ximpleware
 
         public int size()
         {
-            return size_Renamed_Field;
+            return m_Values.Count;
         }
     }
 }

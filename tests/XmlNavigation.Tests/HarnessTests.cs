@@ -87,9 +87,9 @@ namespace XmlNavigation.Tests
         }
 
         [Fact]
-        public void Main2RejectsAndAcceptsTheNamespaceCasesItsCommentsExpect()
+        public void NamespaceDeclarationsAreRejectedAndAcceptedAsTheCommentsExpect()
         {
-            string[] lines = Run(() => XmlNavigationTests.Main2(new string[0]));
+            string[] lines = Run(() => XmlNavigationTests.checkNamespaceDeclarations());
             string[] results = lines.Select(line => line.Trim()).Where(line => line.StartsWith("test")).ToArray();
             // test17 is no parse case: it moves to the first child in namespace "--" named a, and
             // the root's children are a (no namespace) and cde:ggg, so it finds none.
@@ -99,10 +99,10 @@ namespace XmlNavigation.Tests
         }
 
         [Fact]
-        public void Main3WritesTheTextInsertedAfterTheHead()
+        public void TextInsertedAfterTheHeadIsWritten()
         {
             Directory.CreateDirectory("c:/xml");
-            XmlNavigationTests.Main3(new string[0]);
+            XmlNavigationTests.insertTextAfterHead();
             Assert.EndsWith("<a>text</a>", File.ReadAllText("c:/xml/t1111.xml"));
         }
 

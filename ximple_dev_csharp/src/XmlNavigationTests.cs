@@ -421,7 +421,7 @@ namespace ximple_dev_csharp
         {
             try
             {
-                VTDGen vg = new VTDGen(); ;
+                VTDGen vg = new VTDGen();
                 int i, t;
                 vg.selectLcDepth(d);
 
@@ -717,7 +717,7 @@ namespace ximple_dev_csharp
             {
                 for (int j = 0; j < 5; j++)
                 {
-                    main11("nav_" + i + "_" + j + ".xml");
+                    runAxisAndTextCountTests("nav_" + i + "_" + j + ".xml");
                 }
             }
 
@@ -725,7 +725,7 @@ namespace ximple_dev_csharp
             {
                 for (int j = 0; j < 5; j++)
                 {
-                    main1("nav_" + i + "_" + j + ".xml");
+                    runNamespaceTreeTests("nav_" + i + "_" + j + ".xml");
                 }
             }
 
@@ -733,7 +733,7 @@ namespace ximple_dev_csharp
             {
                 for (int j = 0; j < 5; j++)
                 {
-                    Main1("ap_" + i + "_" + j + ".xml");
+                    runElementIterationTests("ap_" + i + "_" + j + ".xml");
                 }
             }
         }
@@ -744,7 +744,7 @@ namespace ximple_dev_csharp
         /// sum equals h from every node selected by a list of axis expressions. Those five axes
         /// partition the document, so the sum must not depend on which node is the context.
         /// </summary>
-        public static bool test4(String s, int depth)
+        public static bool testAxisPartition(String s, int depth)
         {
             
             try
@@ -1021,7 +1021,7 @@ namespace ximple_dev_csharp
         /// prints the index of every node from "//node()" and from "/descendant-or-self::node()".
         /// Every path returns false.
         /// </summary>
-        public static bool main1111()
+        public static bool printAxisCounts()
         {
             VTDGen vg = new VTDGen();
             vg.selectLcDepth(3);
@@ -1134,7 +1134,7 @@ namespace ximple_dev_csharp
         /// Evaluates a nested predicate expression on a fixed file and prints each result. The
         /// second selectXPath replaces the first, so only the later expression runs.
         /// </summary>
-        public static void main111()
+        public static void printNestedPredicate()
         {
             VTDGen vg = new VTDGen();
             vg.selectLcDepth(5);
@@ -1177,15 +1177,15 @@ namespace ximple_dev_csharp
         }
 
         /// <summary>
-        /// Runs test2 and testIndex2 on one file, each with location cache depths 3 and 5. Every
-        /// result prints "passed!" or "failed!" with the same text, so output lines only tell the
-        /// runs apart by their order.
+        /// Runs testNamespaceTree and testIndexNamespaceTree on one file, each with location cache
+        /// depths 3 and 5. Every result prints "passed!" or "failed!" with the same text, so output
+        /// lines only tell the runs apart by their order.
         /// </summary>
-        public static void main1(String args)
+        public static void runNamespaceTreeTests(String fileName)
         {
-            String x = "c://benchmark_2.7//xml//" + args;
+            String x = "c://benchmark_2.7//xml//" + fileName;
      
-            if (test2(x, 3))
+            if (testNamespaceTree(x, 3))
             {
                 System.Console.WriteLine(x + " passed!");
             }
@@ -1194,7 +1194,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed!");
             }
 
-            if (testIndex2(x, 3))
+            if (testIndexNamespaceTree(x, 3))
             {
                 System.Console.WriteLine(x + " passed!");
             }
@@ -1203,7 +1203,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed!");
             }
 
-            if (test2(x, 5))
+            if (testNamespaceTree(x, 5))
             {
                 System.Console.WriteLine(x + " passed!");
             }
@@ -1212,7 +1212,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed!");
             }
 
-            if (testIndex2(x, 5))
+            if (testIndexNamespaceTree(x, 5))
             {
                 System.Console.WriteLine(x + " passed!");
             }
@@ -1223,14 +1223,14 @@ namespace ximple_dev_csharp
         }
 
         /// <summary>
-        /// Runs test4 and test5 on one file at depths 3 and 5. test5 ignores its depth argument, so
-        /// both of its runs parse the same way.
+        /// Runs testAxisPartition and testTextCount on one file at depths 3 and 5. testTextCount
+        /// ignores its depth argument, so both of its runs parse the same way.
         /// </summary>
-        public static void main11(String args)
+        public static void runAxisAndTextCountTests(String fileName)
         {
 
-            String x = "c://benchmark_2.7//xml_old2//" + args;
-            if (test4(x, 3))
+            String x = "c://benchmark_2.7//xml_old2//" + fileName;
+            if (testAxisPartition(x, 3))
             {
                 System.Console.WriteLine(x + " passed! test4");
             }
@@ -1239,7 +1239,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed test4");
             }
 
-            if (test4(x, 5))
+            if (testAxisPartition(x, 5))
             {
                 System.Console.WriteLine(x + " passed! test4");
             }
@@ -1248,7 +1248,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed test4");
             }
 
-            if (test5(x, 3))
+            if (testTextCount(x, 3))
             {
                 System.Console.WriteLine(x + " passed! test5");
             }
@@ -1257,7 +1257,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed test5");
             }
 
-            if (test5(x, 5))
+            if (testTextCount(x, 5))
             {
                 System.Console.WriteLine(x + " passed! test5");
             }
@@ -1272,12 +1272,10 @@ namespace ximple_dev_csharp
         /// Parses a one-element ASCII document, inserts text after the head and writes it to a
         /// fixed path.
         /// </summary>
-        public static void Main3(String[] args)
+        public static void insertTextAfterHead()
         {
             VTDGen vtdGen = new VTDGen();
             System.Text.Encoding ascii = System.Text.Encoding.ASCII;
-            System.Text.Encoding utf16be = System.Text.Encoding.BigEndianUnicode;
-            System.Text.Encoding utf16le = System.Text.Encoding.Unicode;
             string linux_xml_header = "<?xml version='1.0' encoding='ascii'?><a/>";
             vtdGen.setDoc(ascii.GetBytes(linux_xml_header));
             vtdGen.parse(true);
@@ -1293,7 +1291,7 @@ namespace ximple_dev_csharp
         /// ParseException is thrown and "failed" when parsing succeeds. The same VTDGen is reused
         /// by calling setDoc before every parse.
         /// </summary>
-        public static void Main2(String[] args)
+        public static void checkNamespaceDeclarations()
         {
             VTDGen vtdGen = new VTDGen();
             System.Text.Encoding ascii = System.Text.Encoding.ASCII;
@@ -2376,14 +2374,15 @@ namespace ximple_dev_csharp
         }
 
         /// <summary>
-        /// Runs test3 and testIndex3 on one file at depths 3 and 5. Like main1, the passed and
-        /// failed lines do not name which test produced them.
+        /// Runs testElementIteration and testIndexElementIteration on one file at depths 3 and 5.
+        /// Like runNamespaceTreeTests, the passed and failed lines do not name which test produced
+        /// them.
         /// </summary>
-        public static void Main1(String args)
+        public static void runElementIterationTests(String fileName)
         {
-            String x = "c://benchmark_2.7//xml//" + args;
+            String x = "c://benchmark_2.7//xml//" + fileName;
 
-            if (test3(x, 3))
+            if (testElementIteration(x, 3))
             {
                 System.Console.WriteLine(x + " passed!");
             }
@@ -2392,7 +2391,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed!");
             }
 
-            if (testIndex3(x, 3))
+            if (testIndexElementIteration(x, 3))
             {
                 System.Console.WriteLine(x + " passed!");
             }
@@ -2401,7 +2400,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed!");
             }
 
-            if (test3(x, 5))
+            if (testElementIteration(x, 5))
             {
                 System.Console.WriteLine(x + " passed!");
             }
@@ -2410,7 +2409,7 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine(x + " failed!");
             }
 
-            if (testIndex3(x, 5))
+            if (testIndexElementIteration(x, 5))
             {
                 System.Console.WriteLine(x + " passed!");
             }
@@ -2490,7 +2489,7 @@ namespace ximple_dev_csharp
         /// namespace URI "levelN" with local name "levelN" and must not match URI "top". This
         /// checks namespace-aware matching at each depth.
         /// </summary>
-        public static bool test2(String s,  int d)
+        public static bool testNamespaceTree(String s,  int d)
         {
             try
             {
@@ -2877,10 +2876,10 @@ namespace ximple_dev_csharp
         }
 
         /// <summary>
-        /// test2 run against a navigator reloaded from "tmp.vxl". It shares that file with
-        /// testIndex and testIndex3.
+        /// testNamespaceTree run against a navigator reloaded from "tmp.vxl". It shares that file
+        /// with testIndex and testIndexElementIteration.
         /// </summary>
-        public static bool testIndex2(String s, int d)
+        public static bool testIndexNamespaceTree(String s, int d)
         {
             try
             {
@@ -3265,7 +3264,7 @@ namespace ximple_dev_csharp
         /// iteration over each level name. Both sequences must be equal, which requires iteration
         /// to return elements in the same level-ordered document order as the manual walks.
         /// </summary>
-        public static bool test3(String s, int d)
+        public static bool testElementIteration(String s, int d)
         {
             FastIntBuffer test = new FastIntBuffer();
             FastIntBuffer target = new FastIntBuffer();
@@ -3532,13 +3531,11 @@ namespace ximple_dev_csharp
                     vn.sampleState(target);
                 }
                 count = 0;
-                // size_Renamed_Field is the buffer's element count, the same value testIndex3
-                // reads through size().
-                if (test.size_Renamed_Field != target.size_Renamed_Field)
+                if (test.size() != target.size())
                 {
                     return false;
                 }
-                for (i = 0; i < test.size_Renamed_Field; i++)
+                for (i = 0; i < test.size(); i++)
                 {
                     if (test.intAt(i) != target.intAt(i))
                     {
@@ -3569,7 +3566,7 @@ namespace ximple_dev_csharp
         /// comments must equal that element's "textCount" attribute. The d argument is unused, so
         /// the location cache depth is left at the parser default.
         /// </summary>
-        public static bool test5(String s, int d)
+        public static bool testTextCount(String s, int d)
         {
             try
             {
@@ -3626,10 +3623,11 @@ namespace ximple_dev_csharp
         }
 
         /// <summary>
-        /// test3 run against a navigator rebuilt from "tmp.vxl". The level-by-level walk states
-        /// must still match the element iteration states after a round trip through the index file.
+        /// testElementIteration run against a navigator rebuilt from "tmp.vxl". The level-by-level
+        /// walk states must still match the element iteration states after a round trip through the
+        /// index file.
         /// </summary>
-        public static bool testIndex3(String s, int d)
+        public static bool testIndexElementIteration(String s, int d)
         {
             FastIntBuffer test = new FastIntBuffer();
             FastIntBuffer target = new FastIntBuffer();
