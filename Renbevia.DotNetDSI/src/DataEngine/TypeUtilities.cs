@@ -186,28 +186,27 @@ namespace Renbevia.DotNetDSI.DataEngine
             switch (conciseType)
             {
                 // The datetime entries reuse interval codes from the DSIDateTime and DSIInterval
-                // constants; Date and Interval_Year deliberately share the same code, as do
-                // Timestamp and Interval_Day.
-                case SqlType.Type_Date:                         return (short)DSIDateTime.CD_YEAR;
-                // Type_Time returns a literal 2 rather than a named constant.
-                case SqlType.Type_Time:                         return 2;
-                case SqlType.Type_Timestamp:                    return (short)DSIDateTime.CD_DAY;
-                case SqlType.Interval_Day:                      return (short)DSIDateTime.CD_DAY;
-                case SqlType.Interval_Day_To_Hour:              return (short)DSIInterval.CD_DAY_TO_HOUR;
-                case SqlType.Interval_Day_To_Minute:            return (short)DSIInterval.CD_DAY_TO_MINUTE;
-                case SqlType.Interval_Day_To_Second:            return (short)DSIInterval.CD_DAY_TO_SECOND;
-                case SqlType.Interval_Hour:                     return (short)DSIDateTime.CD_HOUR;
-                case SqlType.Interval_Hour_To_Minute:           return (short)DSIInterval.CD_HOUR_TO_MINUTE;
-                case SqlType.Interval_Hour_To_Second:           return (short)DSIInterval.CD_HOUR_TO_SECOND;            
-                case SqlType.Interval_Minute:                   return (short)DSIDateTime.CD_MINUTE;
-                case SqlType.Interval_Minute_To_Second:         return (short)DSIInterval.CD_MINUTE_TO_SECOND;
-                case SqlType.Interval_Month:                    return (short)DSIDateTime.CD_MONTH;
-                case SqlType.Interval_Second:                   return (short)DSIDateTime.CD_SECOND;
-                case SqlType.Interval_Year:                     return (short)DSIDateTime.CD_YEAR;
-                case SqlType.Interval_Year_To_Month:            return (short)DSIInterval.CD_YEAR_TO_MONTH;
+                // constants; Date and Interval_Year deliberately share the same code, as do Time
+                // and Interval_Month, and Timestamp and Interval_Day.
+                case SqlType.Type_Date:                         return DSIDateTime.CD_YEAR;
+                case SqlType.Type_Time:                         return DSIDateTime.CD_MONTH;
+                case SqlType.Type_Timestamp:                    return DSIDateTime.CD_DAY;
+                case SqlType.Interval_Day:                      return DSIDateTime.CD_DAY;
+                case SqlType.Interval_Day_To_Hour:              return DSIInterval.CD_DAY_TO_HOUR;
+                case SqlType.Interval_Day_To_Minute:            return DSIInterval.CD_DAY_TO_MINUTE;
+                case SqlType.Interval_Day_To_Second:            return DSIInterval.CD_DAY_TO_SECOND;
+                case SqlType.Interval_Hour:                     return DSIDateTime.CD_HOUR;
+                case SqlType.Interval_Hour_To_Minute:           return DSIInterval.CD_HOUR_TO_MINUTE;
+                case SqlType.Interval_Hour_To_Second:           return DSIInterval.CD_HOUR_TO_SECOND;
+                case SqlType.Interval_Minute:                   return DSIDateTime.CD_MINUTE;
+                case SqlType.Interval_Minute_To_Second:         return DSIInterval.CD_MINUTE_TO_SECOND;
+                case SqlType.Interval_Month:                    return DSIDateTime.CD_MONTH;
+                case SqlType.Interval_Second:                   return DSIDateTime.CD_SECOND;
+                case SqlType.Interval_Year:                     return DSIDateTime.CD_YEAR;
+                case SqlType.Interval_Year_To_Month:            return DSIInterval.CD_YEAR_TO_MONTH;
                 // Non-interval, non-datetime types get the uninitialized code instead of an
                 // exception.
-                default:                                        return (short)DSIDateTime.CD_UNINITIALIZED;
+                default:                                        return DSIDateTime.CD_UNINITIALIZED;
             }
         }
 
@@ -448,42 +447,41 @@ namespace Renbevia.DotNetDSI.DataEngine
         /// <returns>The size of the specified type</returns>
         public int GetSizeInBytes(int type)
         {
-            // The cases use raw integer codes rather than SqlType members. Character and binary
-            // types, and custom types, are not listed: they go to GetCustomSizeInBytes, whose
-            // default throws.
+            // Character and binary types, and custom types, are not listed: they go to
+            // GetCustomSizeInBytes, whose default throws.
             switch (type)
             {
-                case -5:  return 8;     // SQL_C_SBIGINT (signed long int).
-                case -7:  return 1;     // SQL_C_BIT (bool).
-                case 91:  return 6;     // SQL_C_TYPE_DATE.
-                // Code 9 shares the timestamp size of 16, and code 6 below shares the 8-byte
+                case (int)SqlType.BigInt:           return 8;   // SQL_C_SBIGINT (signed long int).
+                case (int)SqlType.Bit:              return 1;   // SQL_C_BIT (bool).
+                case (int)SqlType.Type_Date:        return 6;   // SQL_C_TYPE_DATE.
+                // DateTime shares the timestamp size of 16, and Float below shares the 8-byte
                 // double size.
-                case 9:
-                case 93:  return 16;    // SQL_C_TYPE_TIMESTAMP.
-                case 36:  return 20;    // DateTimeOffset.
-                case 3:   return 40;    // Decimal.
-                case 6:
-                case 8:   return 8;     // SQL_C_DOUBLE.
-                case 4:   return 4;     // SQL_C_SLONG (signed long int).
-                case 2:   return 40;    // Numeric.
-                case 7:   return 4;     // SQL_C_FLOAT (float).
-                case 5:   return 2;     // SQL_C_SSHORT (signed short int).
-                case 92:  return 6;     // SQL_C_TYPE_TIME.
-                case -6:  return 1;     // SQL_C_TINYINT (signed char).
-                case 101: return 34;    // IntervalYear
-                case 102: return 34;    // IntervalMonth
-                case 103: return 34;    // IntervalDay
-                case 104: return 34;    // IntervalHour
-                case 105: return 34;    // IntervalMinute
-                case 106: return 34;    // IntervalSecond
-                case 107: return 34;    // IntervalYearToMonth
-                case 108: return 34;    // IntervalDayToHour
-                case 109: return 34;    // IntervalDayToMinute
-                case 110: return 34;    // IntervalDayToSecond
-                case 111: return 34;    // IntervalHourToMinute
-                case 112: return 34;    // IntervalHourToSecond
-                case 113: return 34;    // IntervalMinuteToSecond
-                case -11: return 16;    // SQL_C_GUID.
+                case (int)SqlType.DateTime:
+                case (int)SqlType.Type_Timestamp:   return 16;  // SQL_C_TYPE_TIMESTAMP.
+                case 36:                            return 20;  // DateTimeOffset.
+                case (int)SqlType.Decimal:          return 40;
+                case (int)SqlType.Float:
+                case (int)SqlType.Double:           return 8;   // SQL_C_DOUBLE.
+                case (int)SqlType.Integer:          return 4;   // SQL_C_SLONG (signed long int).
+                case (int)SqlType.Numeric:          return 40;
+                case (int)SqlType.Real:             return 4;   // SQL_C_FLOAT (float).
+                case (int)SqlType.SmallInt:         return 2;   // SQL_C_SSHORT (signed short int).
+                case (int)SqlType.Type_Time:        return 6;   // SQL_C_TYPE_TIME.
+                case (int)SqlType.TinyInt:          return 1;   // SQL_C_TINYINT (signed char).
+                case (int)SqlType.Interval_Year:
+                case (int)SqlType.Interval_Month:
+                case (int)SqlType.Interval_Day:
+                case (int)SqlType.Interval_Hour:
+                case (int)SqlType.Interval_Minute:
+                case (int)SqlType.Interval_Second:
+                case (int)SqlType.Interval_Year_To_Month:
+                case (int)SqlType.Interval_Day_To_Hour:
+                case (int)SqlType.Interval_Day_To_Minute:
+                case (int)SqlType.Interval_Day_To_Second:
+                case (int)SqlType.Interval_Hour_To_Minute:
+                case (int)SqlType.Interval_Hour_To_Second:
+                case (int)SqlType.Interval_Minute_To_Second: return 34;
+                case (int)SqlType.Guid:             return 16;  // SQL_C_GUID.
                 default:
                     return GetCustomSizeInBytes(type);
             }

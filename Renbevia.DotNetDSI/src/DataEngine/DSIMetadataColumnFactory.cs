@@ -36,7 +36,7 @@ namespace Renbevia.DotNetDSI.DataEngine
         {
             // Must stay first: every builder dereferences statement.Connection, which would
             // otherwise fail with a less useful NullReferenceException.
-            Utilities.NullCheck("statement", (object)statement);
+            Utilities.NullCheck("statement", statement);
             switch (metadataSourceID)
             {
                 case MetadataSourceID.ColumnPrivileges:
