@@ -17,7 +17,7 @@ namespace Renbevia.DotNetDSIExt {
 		COLUMN_CONDITION_IS_IN_SET,
 		COLUMN_CONDITION_HAS_PREFIX,
 		/// <summary>
-		/// The pair 408 and 409 is MINIMUM = 5 and MAXIMUM = 6, by position after HAS_PREFIX = 4.
+		/// MINIMUM is 5 and MAXIMUM is 6, by position after HAS_PREFIX = 4.
 		/// </summary>
 		COLUMN_CONDITION_MINIMUM,
 		COLUMN_CONDITION_MAXIMUM,
