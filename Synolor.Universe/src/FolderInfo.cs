@@ -17,12 +17,11 @@ namespace Synolor.Universe
                 .Replace("#BIRPWS#", Globals.birpwsUrl)
                 .Replace("#INFOSTOREID#", infostoreId);
             HttpWebRequest request = WebRequest.Create(getFolderInfoUrl) as HttpWebRequest;
-            string token = Globals.token;
             request.Method = "GET";
             request.ContentType = "application/xml";
             request.Accept = "application/xml";
             // The logon token is sent wrapped in double quotes.
-            request.Headers["X-SAP-LogonToken"] = "\"" + token + "\"";
+            request.Headers["X-SAP-LogonToken"] = "\"" + Globals.token + "\"";
 
             try
             {
