@@ -79,31 +79,28 @@ namespace Synolor.Universe
 
             try
             {
-
-
-            using (streamWriter = new StreamWriter(webRequest.GetRequestStream()))
-            {
-                streamWriter.Write(queryXml);
-            }
-
-            string result = null;
-            using (HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse())
-            {
-
-            if (response.StatusCode != HttpStatusCode.OK)
-            {
-                    LogUtilities.LogError(Log, "Exception in UniverseAuth() logon: Got a bad status code.");
-                    throw ExceptionBuilder.CreateException(String.Format(Properties.Resources.SYNOLOR_ERROR, "Bad status code."));
+                using (streamWriter = new StreamWriter(webRequest.GetRequestStream()))
+                {
+                    streamWriter.Write(queryXml);
                 }
-            using (StreamReader sr = new StreamReader(response.GetResponseStream()))
-            {
-                result = sr.ReadToEnd();
-                sr.Close();
-            }
 
-                token = parseResponse(result);
-            } 
-         }
+                string result = null;
+                using (HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse())
+                {
+                    if (response.StatusCode != HttpStatusCode.OK)
+                    {
+                        LogUtilities.LogError(Log, "Exception in UniverseAuth() logon: Got a bad status code.");
+                        throw ExceptionBuilder.CreateException(String.Format(Properties.Resources.SYNOLOR_ERROR, "Bad status code."));
+                    }
+                    using (StreamReader sr = new StreamReader(response.GetResponseStream()))
+                    {
+                        result = sr.ReadToEnd();
+                        sr.Close();
+                    }
+
+                    token = parseResponse(result);
+                }
+            }
             catch (Exception ex)
             {
                 LogUtilities.LogError(Log, "Exception in UniverseAuth() logon: " + ex.Message);
@@ -137,9 +134,9 @@ namespace Synolor.Universe
         {
             string logonToken = null;
             string xpathQuery = "entry/content/attrs";
-            String tagStripper = "xmlns(:\\w+)?=\"([^\"]+)\"|xsi(:\\w+)?=\"([^\"]+)\"";
+            String xmlnsPattern = "xmlns(:\\w+)?=\"([^\"]+)\"|xsi(:\\w+)?=\"([^\"]+)\"";
 
-            resp = Regex.Replace(resp, tagStripper, "");
+            resp = Regex.Replace(resp, xmlnsPattern, "");
 
             XmlDocument xmlPayload = new XmlDocument();
             xmlPayload.LoadXml(resp);

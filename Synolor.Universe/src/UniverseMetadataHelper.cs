@@ -21,11 +21,6 @@ namespace Synolor.Universe
         private ILogger m_Log;
 
         /// <summary>
-        /// A list containing all the tables to be returned.
-        /// </summary>
-        private List<String> m_Tables = new List<String>();
-
-        /// <summary>
         /// The enumerator for the table list.
         /// </summary>
         private IEnumerator<String> m_TableEnumerator;
@@ -60,15 +55,15 @@ namespace Synolor.Universe
         public bool GetNextTable(out string catalog, out string schema, out string table)
         {
             table = null;
-            catalog = "SYNOLOR";
+            catalog = Universe.CATALOG;
             schema = null;
 
             // get next table
             if (m_TableEnumerator.MoveNext())
             {
                 // here we set the table from the list we created in Constructor.
-                  table = m_TableEnumerator.Current;
-                  return true;
+                table = m_TableEnumerator.Current;
+                return true;
             }
 
             return false;

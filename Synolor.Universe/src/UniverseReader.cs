@@ -15,7 +15,7 @@ namespace Synolor.Universe
     using System.Xml;
 
     /// <summary>
-    /// I read Universe query files from disk and run them against the web service.
+    /// Reads Universe query files from disk and runs them against the web service.
     /// </summary>
     internal class UniverseReader
     {
@@ -100,10 +100,10 @@ namespace Synolor.Universe
             universeQuery.dataSourceId = dataSourceId;
 
             // get resultObjects
-            XmlNodeList resultObjecstNodeList = element.SelectSingleNode("resultObjects").SelectNodes("resultObject");
+            XmlNodeList resultObjectsNodeList = element.SelectSingleNode("resultObjects").SelectNodes("resultObject");
 
             var colorder = 0;
-            foreach (XmlElement resultElement in resultObjecstNodeList)
+            foreach (XmlElement resultElement in resultObjectsNodeList)
             {
                 UniverseResultObject ro = new UniverseResultObject();
                 string columnName = resultElement.GetAttribute("simpleName");
@@ -130,7 +130,7 @@ namespace Synolor.Universe
                 {
                     case "datetime":
                         universeTable.AddColumnDatatype(columnName, default(DateTime));
-                        currentColumn = new DSIColumn(TypeMetadataFactory.CreateTypeMetadata(SqlType.Type_Timestamp, true), columnName.ToUpper(), universeTable.TableName, null, "SYNOLOR");
+                        currentColumn = new DSIColumn(TypeMetadataFactory.CreateTypeMetadata(SqlType.Type_Timestamp, true), columnName.ToUpper(), universeTable.TableName, null, Universe.CATALOG);
                         // Set the nullability of the column.
                         currentColumn.IsNullable = Nullability.Nullable;
 
@@ -139,7 +139,7 @@ namespace Synolor.Universe
                         break;
                     case "numeric":
                         universeTable.AddColumnDatatype(columnName, 0.0);
-                        currentColumn = new DSIColumn(TypeMetadataFactory.CreateTypeMetadata(SqlType.Double, true), columnName.ToUpper(), universeTable.TableName, null, "SYNOLOR");
+                        currentColumn = new DSIColumn(TypeMetadataFactory.CreateTypeMetadata(SqlType.Double, true), columnName.ToUpper(), universeTable.TableName, null, Universe.CATALOG);
                         // Set the nullability of the column.
                         currentColumn.IsNullable = Nullability.Nullable;
 
@@ -148,13 +148,13 @@ namespace Synolor.Universe
                     default:
                         // will be either alphanum or memo
                         universeTable.AddColumnDatatype(columnName, "");
-                        currentColumn = new DSIColumn(TypeMetadataFactory.CreateTypeMetadata(SqlType.VarChar, true), columnName.ToUpper(), universeTable.TableName, null, "SYNOLOR");
+                        currentColumn = new DSIColumn(TypeMetadataFactory.CreateTypeMetadata(SqlType.VarChar, true), columnName.ToUpper(), universeTable.TableName, null, Universe.CATALOG);
                         // Set the nullability of the column.
                         currentColumn.IsNullable = Nullability.Nullable;
 
                         universeTable.AddIColumn(currentColumn);
 
-                        currentColumn.Size = 255; // this is for everyone, default to max.
+                        currentColumn.Size = Universe.DEFAULT_MAX_STRING_COLUMN_SIZE; // this is for everyone, default to max.
                         break;
                 }
 
@@ -224,10 +224,6 @@ namespace Synolor.Universe
 
                 retrySeconds = retrySeconds * 1000; // convert to ms.
 
-                DateTime before;
-
-                before = DateTime.Now;
-
                 // Make the flow ready, retrying while it is not, then run the query.
                 good = getFlows();
                 for (int retry = 0; !good && retry < maxRetries; retry++)
@@ -236,8 +232,6 @@ namespace Synolor.Universe
                     good = getFlows();
                 }
                 good = good && query();
-
-                var elapsed = DateTime.Now.Subtract(before).TotalSeconds;
             }
             finally
             {
@@ -413,13 +407,11 @@ namespace Synolor.Universe
 
             webRequest.Headers["X-SAP-LogonToken"] = "\"" + token + "\""; 
 
-            String putParameters = universeQuery.parameters;
-
             try
             {
                 using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
                 {
-                    streamWriter.Write(putParameters);
+                    streamWriter.Write(universeQuery.parameters);
                 }
 
                 using (HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse())
@@ -500,7 +492,6 @@ namespace Synolor.Universe
                             LogUtilities.LogError(Log, webExceptionResult);
 
                             XmlDocument xmlPayload = new XmlDocument();
-                            XmlNamespaceManager nsmgr = new XmlNamespaceManager(xmlPayload.NameTable);
                             xmlPayload.LoadXml(webExceptionResult);
 
                             XmlNode node = xmlPayload.DocumentElement.SelectSingleNode("message");
@@ -582,9 +573,9 @@ namespace Synolor.Universe
         {
             string queryId = null;
             string xpathQuery = "success";
-            String tagStripper = "xmlns(:\\w+)?=\"([^\"]+)\"|xsi(:\\w+)?=\"([^\"]+)\"";
+            String xmlnsPattern = "xmlns(:\\w+)?=\"([^\"]+)\"|xsi(:\\w+)?=\"([^\"]+)\"";
 
-            resp = Regex.Replace(resp, tagStripper, "");
+            resp = Regex.Replace(resp, xmlnsPattern, "");
 
             XmlDocument xmlPayload = new XmlDocument();
             xmlPayload.LoadXml(resp);

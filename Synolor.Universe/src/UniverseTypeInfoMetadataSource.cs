@@ -36,8 +36,8 @@ namespace Synolor.Universe
 
         /// <summary>
         /// Returns one field of the current type row. It always returns false because each value is
-        /// complete in one call, so offset and maxSize are not used. Enum fields pass through int
-        /// to reach the short ODBC columns, and booleans become 1 or 0.
+        /// complete in one call, so offset and maxSize are not used. Enum fields are cast to the
+        /// short ODBC columns, and booleans become 1 or 0.
         /// </summary>
         public bool GetMetadata(MetadataSourceColumnTag columnTag, long offset, long maxSize, out object out_data)
         {
@@ -47,7 +47,7 @@ namespace Synolor.Universe
                     out_data = m_DataTypes[m_Current].TypeName;
                     return false;
                 case MetadataSourceColumnTag.DATA_TYPE:
-                    out_data = (short)(int)m_DataTypes[m_Current].DataType;
+                    out_data = (short)m_DataTypes[m_Current].DataType;
                     return false;
                 case MetadataSourceColumnTag.COLUMN_SIZE:
                     out_data = m_DataTypes[m_Current].ColumnSize;
@@ -62,13 +62,13 @@ namespace Synolor.Universe
                     out_data = m_DataTypes[m_Current].CreateParams;
                     return false;
                 case MetadataSourceColumnTag.NULLABLE:
-                    out_data = (short)(int)m_DataTypes[m_Current].Nullable;
+                    out_data = (short)m_DataTypes[m_Current].Nullable;
                     return false;
                 case MetadataSourceColumnTag.CASE_SENSITIVE:
                     out_data = (short)(m_DataTypes[m_Current].CaseSensitive ? 1 : 0);
                     return false;
                 case MetadataSourceColumnTag.SEARCHABLE:
-                    out_data = (short)(int)m_DataTypes[m_Current].Searchable;
+                    out_data = (short)m_DataTypes[m_Current].Searchable;
                     return false;
                 case MetadataSourceColumnTag.UNSIGNED_ATTRIBUTE:
                     out_data = (short)(m_DataTypes[m_Current].UnsignedAttr ? 1 : 0);
@@ -79,7 +79,6 @@ namespace Synolor.Universe
                 case MetadataSourceColumnTag.AUTO_UNIQUE:
                     out_data = (short)(m_DataTypes[m_Current].AutoUnique ? 1 : 0);
                     return false;
-                    //61_LOCAL_TYPE_NAME
                 case MetadataSourceColumnTag.LOCAL_TYPE_NAME:
                     // LOCAL_TYPE_NAME repeats TYPE_NAME.
                     out_data = m_DataTypes[m_Current].TypeName;
@@ -91,7 +90,7 @@ namespace Synolor.Universe
                     out_data = m_DataTypes[m_Current].MaxScale;
                     return false;
                 case MetadataSourceColumnTag.SQL_DATA_TYPE:
-                    out_data = (short)(int)m_DataTypes[m_Current].SqlDataType;
+                    out_data = (short)m_DataTypes[m_Current].SqlDataType;
                     return false;
                 case MetadataSourceColumnTag.SQL_DATETIME_SUB:
                     out_data = m_DataTypes[m_Current].SqlDatetimeSub;

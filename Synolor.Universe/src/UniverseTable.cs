@@ -161,7 +161,7 @@ namespace Synolor.Universe
 
         public override string CatalogName
         {
-            get { return "SYNOLOR"; }
+            get { return Universe.CATALOG; }
         }
 
 
@@ -249,9 +249,9 @@ namespace Synolor.Universe
         private UniverseTable table;
         private ILogger Log;
 
-        public UniverseTableRow(ILogger Log, UniverseTable table)
+        public UniverseTableRow(ILogger log, UniverseTable table)
         {
-            this.Log = Log;
+            this.Log = log;
             this.table = table;
         }
 

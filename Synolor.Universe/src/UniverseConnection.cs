@@ -199,10 +199,10 @@ namespace Synolor.Universe
         {
             using (PopupDialog dialog = new PopupDialog(connectionSettings))
             {
-                NativeWindow _windowWrapper = new NativeWindow();
-                _windowWrapper.AssignHandle(parentWindow);
-                dialog.ShowDialog(_windowWrapper);
-                _windowWrapper.ReleaseHandle();
+                NativeWindow windowWrapper = new NativeWindow();
+                windowWrapper.AssignHandle(parentWindow);
+                dialog.ShowDialog(windowWrapper);
+                windowWrapper.ReleaseHandle();
                 return dialog.isValid();
             }
         }
