@@ -1686,8 +1686,8 @@ namespace ximple_dev_csharp
                 System.Console.WriteLine("test" + (count) + " failed" + e);
             }
 
-            // Attributes with the xml prefix need no declaration. This case is run again at 1598
-            // and 1696 with the same outcome expected.
+            // Attributes with the xml prefix need no declaration. This case is run twice more
+            // below with the same outcome expected.
             s = "<a xml:abc=' ' />";
             count++;
             System.Console.WriteLine(s);
