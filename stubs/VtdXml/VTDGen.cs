@@ -1,5 +1,5 @@
 // Stand-in for the com.ximpleware XML navigation library, written from the calls of the
-// 001 harness and built on System.Xml: VTDGen parses, VTDNav navigates a cursor over the
+// ximple_dev_csharp harness and built on System.Xml: VTDGen parses, VTDNav navigates a cursor over the
 // document's tokens, AutoPilot runs XPath and element iteration, BookMark saves a cursor,
 // XMLModifier inserts text. It is not the library: it keeps no byte offsets, and its index
 // file is a copy of the document.
