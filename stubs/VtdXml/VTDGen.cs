@@ -1,8 +1,8 @@
 // Stand-in for the com.ximpleware XML navigation library, written from the calls of the
-// ximple_dev_csharp harness and built on System.Xml: VTDGen parses, VTDNav navigates a cursor over the
-// document's tokens, AutoPilot runs XPath and element iteration, BookMark saves a cursor,
-// XMLModifier inserts text. It is not the library: it keeps no byte offsets, and its index
-// file is a copy of the document.
+// ximple_dev_csharp harness and built on System.Xml: VTDGen parses, VTDNav navigates a
+// cursor over the document's tokens, AutoPilot runs XPath and element iteration, BookMark
+// saves a cursor, XMLModifier inserts text. It is not the library: it keeps no byte
+// offsets, and its index file is a copy of the document.
 using System;
 using System.IO;
 using System.Text;
